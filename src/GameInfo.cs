@@ -1,0 +1,8 @@
+using System.Xml.XPath;
+
+namespace SkyrimFalloutVRConfigurationTool
+{
+    class GameInfo
+    {
+    }
+}
