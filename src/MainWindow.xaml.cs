@@ -75,5 +75,13 @@ namespace SkyrimFalloutVRConfigurationTool
         {
             log.debug = DebugBox.IsChecked == true;
         }
+
+        private void LatestVersion_Click(object sender, RoutedEventArgs e)
+        {
+            // A failure has already been shown in a message box and returns null.
+            var version = UpdateChecker.LatestVersion(NexusGameBox.Text, ModIdBox.Text);
+            if (version != null)
+                VersionText.Text = "Latest version: " + version;
+        }
     }
 }

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Net;
 using System.Web;
+using System.Web.Script.Serialization;
 using System.Windows;
 
 namespace SkyrimFalloutVRConfigurationTool
@@ -8,7 +11,7 @@ namespace SkyrimFalloutVRConfigurationTool
     class UpdateChecker
     {
         static readonly string url = @"https://api.nexusmods.com/v1/games/{0}/mods/{1}";
-        public static void LatestVersion(string game, string id)
+        public static string LatestVersion(string game, string id)
         {
             try
             {
@@ -23,13 +26,18 @@ namespace SkyrimFalloutVRConfigurationTool
                 // It must be set before GetResponse opens the connection.
                 ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 var response = request.GetResponse();
-                Console.ReadLine();
+                using (var reader = new StreamReader(response.GetResponseStream()))
+                {
+                    var mod = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(reader.ReadToEnd());
+                    return (string)mod["version"];
+                }
             }
             catch (Exception e)
             {
                 // Any failure, including an HTTP error status thrown by GetResponse, ends up only
-                // in a message box; nothing is returned.
+                // in a message box, and null is returned.
                 MessageBox.Show(e.ToString());
+                return null;
             }
         }
     }
