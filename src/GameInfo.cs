@@ -1,5 +1,3 @@
-using System.Xml.XPath;
-
 namespace SkyrimFalloutVRConfigurationTool
 {
     class GameInfo

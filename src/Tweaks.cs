@@ -1,10 +1,8 @@
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Management;
 using System.Windows;
-using Forms = System.Windows.Forms;
 
 namespace SkyrimFalloutVRConfigurationTool
 {
