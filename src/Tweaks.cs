@@ -135,13 +135,13 @@ namespace SkyrimFalloutVRConfigurationTool
 
                         // A missing value reads as empty and counts as not set.
                         var regvalue = key.GetValue("CpuPriorityClass", string.Empty).ToString();
-                        bool found = !(string.IsNullOrEmpty(regvalue) || string.IsNullOrWhiteSpace(regvalue));
+                        bool found = !string.IsNullOrWhiteSpace(regvalue);
 
                         if (!found)
                             log.Write("CpuPriorityClass exists, but has no value, that's not normal");
 
                         if (string.IsNullOrEmpty(pri))
-                            //they didn't define a priority, return weather it was found or not
+                            //they didn't define a priority, return whether it was found or not
                             return found;
 
                         // The DWORD reads back as decimal text, so pri is normalised the same way:
