@@ -182,9 +182,9 @@ namespace SkyrimFalloutVRConfigurationTool
                 }
                 try
                 {
-                    using (RegistryKey hklm = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Image File Execution Options", true))
+                    using (RegistryKey parent = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Image File Execution Options", true))
                     {
-                        if (hklm == null)
+                        if (parent == null)
                         {
                             log.Write("Your Registry is missing 'SOFTWARE\\Microsoft\\Windows NT\\CurrentVersion\\Image File Execution Options' which is a very odd thing, not setting priorty");
                             return false;
@@ -193,15 +193,15 @@ namespace SkyrimFalloutVRConfigurationTool
                         var perf = string.Format(@"{0}\PerfOptions", process);
                         // These existence tests open read-only keys. CreateSubKey also creates any
                         // missing intermediate keys.
-                        if (hklm.OpenSubKey(process) == null)
-                            hklm.CreateSubKey(process);
+                        if (parent.OpenSubKey(process) == null)
+                            parent.CreateSubKey(process);
 
-                        if (hklm.OpenSubKey(perf) == null)
-                            hklm.CreateSubKey(perf);
+                        if (parent.OpenSubKey(perf) == null)
+                            parent.CreateSubKey(perf);
 
                         // Reopened writable because CreateSubKey's result is discarded. The string
                         // is converted to a DWORD, so "00000003" is stored as 3.
-                        hklm.OpenSubKey(perf, true).SetValue("CpuPriorityClass", pri, RegistryValueKind.DWord);
+                        parent.OpenSubKey(perf, true).SetValue("CpuPriorityClass", pri, RegistryValueKind.DWord);
                     }
                     log.Write("Value was set successfully!");
                     return true;
