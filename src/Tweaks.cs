@@ -105,9 +105,14 @@ namespace SkyrimFalloutVRConfigurationTool
                 int coreCount = 0;
                 try
                 {
-                    foreach (var item in new ManagementObjectSearcher("Select NumberOfCores from Win32_Processor").Get())
+                    using (var searcher = new ManagementObjectSearcher("Select NumberOfCores from Win32_Processor"))
+                    using (var items = searcher.Get())
                     {
-                        coreCount += int.Parse(item["NumberOfCores"].ToString());
+                        foreach (var item in items)
+                        {
+                            using (item)
+                                coreCount += int.Parse(item["NumberOfCores"].ToString());
+                        }
                     }
                 }
                 catch
@@ -192,16 +197,19 @@ namespace SkyrimFalloutVRConfigurationTool
 
                         var perf = string.Format(@"{0}\PerfOptions", process);
                         // These existence tests open read-only keys. CreateSubKey also creates any
-                        // missing intermediate keys.
-                        if (parent.OpenSubKey(process) == null)
-                            parent.CreateSubKey(process);
+                        // missing intermediate keys. Each key opened here is disposed after use.
+                        using (var key = parent.OpenSubKey(process))
+                            if (key == null)
+                                parent.CreateSubKey(process)?.Dispose();
 
-                        if (parent.OpenSubKey(perf) == null)
-                            parent.CreateSubKey(perf);
+                        using (var key = parent.OpenSubKey(perf))
+                            if (key == null)
+                                parent.CreateSubKey(perf)?.Dispose();
 
                         // Reopened writable because CreateSubKey's result is discarded. The string
                         // is converted to a DWORD, so "00000003" is stored as 3.
-                        parent.OpenSubKey(perf, true).SetValue("CpuPriorityClass", pri, RegistryValueKind.DWord);
+                        using (var key = parent.OpenSubKey(perf, true))
+                            key.SetValue("CpuPriorityClass", pri, RegistryValueKind.DWord);
                     }
                     log.Write("Value was set successfully!");
                     return true;
